@@ -554,7 +554,7 @@ namespace FileMaintenance
 			{
 			// get the file name
 			string newPathName = JuiceData.GetSaveFileName("",
-				"xml files (*.xml)|*.xml|Encrypted xml files (*.xmlEnc)|*.xmlEnc|AllFiles (*.*)|*.*)", 
+				"xml files (*.xml)|*.xml|Encrypted xml files (*.xmlEnc)|*.xmlEnc|AllFiles (*.*)|*.*", 
 				"");
 			// The user cancelled the save
 			if (newPathName == "")
@@ -608,7 +608,7 @@ namespace FileMaintenance
 			{
 			// get the file name
 			string newPathName = JuiceData.GetSaveFileName("",
-				"xml files (*.xml)|*.xml|Encrypted xml files (*.xmlEnc)|*.xmlEnc|AllFiles (*.*)|*.*)", 
+				"xml files (*.xml)|*.xml|Encrypted xml files (*.xmlEnc)|*.xmlEnc|AllFiles (*.*)|*.*", 
 				"");
 			// The user cancelled the save
 			if (newPathName == "")
@@ -655,7 +655,7 @@ namespace FileMaintenance
 				{
 				defaultDirectory = OurDefaultOptions.DefaultDirectoryName;
 				}
-			PathName = JuiceData.GetOpenFileName(defaultDirectory, "xml files (*.xml)|*.xml|Encrypted xml files (*.xmlEnc)|*.xmlEnc|AllFiles (*.*)|*.*)");
+			PathName = JuiceData.GetOpenFileName(defaultDirectory, "xml files (*.xml)|*.xml|Encrypted xml files (*.xmlEnc)|*.xmlEnc|AllFiles (*.*)|*.*");
 			if (PathName == "")
 				{
 				// On a cancel FileName is left null, and the callers keep their current data.
@@ -910,6 +910,11 @@ namespace FileMaintenance
 					}
 				else
 					{
+					// A left drag with Ctrl held copies, as DragEnter showed.
+					if ((e.KeyState & ctrlKey) == ctrlKey)
+						{
+						drr.MoveOperation = false;
+						}
 					// actually move the data now
 					this.ProcessData(drr);
 					}
@@ -984,6 +989,10 @@ namespace FileMaintenance
 						File2Updated = true;
 						}
 					}
+				}
+			if (importResults != "")
+				{
+				MessageBox.Show(importResults, "Import results", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				}
 			}
 
@@ -1237,26 +1246,41 @@ namespace FileMaintenance
 
 		#region HelpMenu
 
+		/// <summary>
+		/// Opens a file or an address with the program the desktop associates with it. Mono's shell
+		/// execute on Linux never reaches its handler, so there xdg-open is called directly.
+		/// </summary>
+		/// <param name="target"></param>
+		private static void OpenWithShell(string target)
+			{
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+				{
+				Process.Start(new ProcessStartInfo("xdg-open", "\"" + target.Replace('\\', '/') + "\"") { UseShellExecute = false });
+				return;
+				}
+			Process.Start(target);
+			}
+
 		private void displayHelpToolStripMenuItem_Click(object sender, EventArgs e)
 			{
-				// The path is relative to the program's folder. Process.Start opens the file with
-				// its associated program.
-				Process.Start(Application.StartupPath + "\\Juice Calculator.chm");
+				// The path is relative to the program's folder. The file opens with its associated
+				// program.
+				OpenWithShell(Application.StartupPath + "\\Juice Calculator.chm");
 			}
 
 		private void viewReadMeToolStripMenuItem_Click(object sender, EventArgs e)
 			{
-				Process.Start(Application.StartupPath + "\\ReadMe.txt");
+				OpenWithShell(Application.StartupPath + "\\ReadMe.txt");
 			}
 
 		private void googleDriveToolStripMenuItem_Click(object sender, EventArgs e)
 			{
-				Process.Start("https://drive.google.com/folderview?id=FOLDER_ID_PLACEHOLDER&usp=sharing");
+				OpenWithShell("https://drive.google.com/folderview?id=FOLDER_ID_PLACEHOLDER&usp=sharing");
 			}
 
 		private void dropBoxToolStripMenuItem_Click(object sender, EventArgs e)
 			{
-				Process.Start("https://www.dropbox.com/sh/SHARE_ID_PLACEHOLDER");
+				OpenWithShell("https://www.dropbox.com/sh/SHARE_ID_PLACEHOLDER");
 			}
 
 		private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
