@@ -268,7 +268,8 @@ namespace Tests
       MainForm form = this.Start( a, null );
 
       var seen = DropFiles( form, "listBoxFile1Recipes", rec, broken, empty, a, this.MixFile( "Cola", "Sweetener", "", "Cola extract" ) );
-      Assert.Equal( new[] { "Import results: Successfully imported recipe Tea\nSuccessfully imported recipe Cola\n" }, seen );
+      Assert.Equal( new[] { "Import results: Successfully imported recipe Tea\nUnable to import recipe file broken.REC\n" +
+        "Unable to import recipe file .MIX\nSuccessfully imported recipe Cola\n" }, seen );
       Assert.Equal( new[] { "Mint", "Tea", "Cola" }, Items( form, "listBoxFile1Recipes" ) );
       Assert.Equal( new[] { "Menthol", "Black tea", "Sweetener", "Cola extract" }, Items( form, "listBoxFile1Ingredients" ) );
       Assert.True( Ui.Get<bool>( form, "File1Updated" ) );

@@ -51,6 +51,8 @@ namespace Tests
       Assert.Empty( CustomReports.LoadReports().AllReports );
       Assert.False( CustomReports.IsReportFileValid( path ) );
       Assert.False( CustomReports.IsReportFileValid( Path.Combine( this.Dir, "missing.xml" ) ) );
+      // The failed load let go of the file, so it can be written again.
+      File.WriteAllText( path, "" );
       File.Delete( path );
     }
 
@@ -182,16 +184,17 @@ namespace Tests
     }
 
     [Theory]
-    [InlineData( "ctrl+s", DialogResult.OK )]
-    [InlineData( "Escape", DialogResult.Cancel )]
-    public void NewReportDialog_HotKeysCreateAndCancel( string keys, DialogResult expected )
+    [InlineData( "Stew", "ctrl+s", DialogResult.OK )]
+    [InlineData( "Stew", "Escape", DialogResult.Cancel )]
+    [InlineData( " ", "ctrl+s Escape", DialogResult.Cancel )]
+    public void NewReportDialog_HotKeysCreateAndCancel( string name, string keys, DialogResult expected )
     {
       GetCustomReportNameForm dialog = new GetCustomReportNameForm( new CustomReports() );
       DialogResult result = DialogResult.None;
 
       Ui.Answer( () => result = dialog.ShowDialog(), form =>
       {
-        Ui.Get<TextBox>( dialog, "textBoxReportName" ).Text = "Stew";
+        Ui.Get<TextBox>( dialog, "textBoxReportName" ).Text = name;
         Ui.Xdo( Ui.At( form, 40, 10 ), "key " + keys );
       } );
       Assert.Equal( expected, result );
@@ -226,7 +229,7 @@ namespace Tests
         { WorkingDirectory = program, UseShellExecute = false, RedirectStandardOutput = true };
       Process example = Process.Start( start );
 
-      Ui.Xdo( "search --sync --name \"New custom report\" windowfocus --sync", "type Favourites", "key Return" );
+      Ui.Xdo( "search --sync --onlyvisible --name \"New custom report\" windowfocus --sync", "type Favourites", "key Return" );
       string output = example.StandardOutput.ReadToEnd();
       Assert.True( example.WaitForExit( 20000 ) );
       Assert.Contains( "== Favourites (Recipes): \n\nStrawberry Cream rated 4\nCool Mint rated 3\n", output.Replace( "\r", "" ) );

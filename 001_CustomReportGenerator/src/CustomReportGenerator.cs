@@ -29,7 +29,7 @@ namespace CustomReportGenerator
     {
       CustomReports                                  reports;
       string                                         pathName = GetPathName();
-      Stream                                         fileH;
+      Stream                                         fileH = null;
       System.Xml.Serialization.XmlSerializer         readSerializer;
 
       if ( File.Exists(pathName) == false )
@@ -44,6 +44,8 @@ namespace CustomReportGenerator
       }
       catch
       {
+        if ( fileH != null )
+          fileH.Close();
         // This also covers a failed seed, since File.Open then throws on the missing file.
         reports = new CustomReports();
       }
@@ -71,7 +73,7 @@ namespace CustomReportGenerator
     public bool SaveReports()
     {
       string                                      pathName = GetPathName();
-      Stream                                      fileH;
+      Stream                                      fileH = null;
       System.Xml.Serialization.XmlSerializer      writeSerializer;
 
       try
@@ -89,6 +91,8 @@ namespace CustomReportGenerator
       }
       catch (Exception e)
       {
+        if ( fileH != null )
+          fileH.Close();
         MessageBox.Show( "Error saving custom reports:\n" + e.Message, "Error",
             MessageBoxButtons.OK, MessageBoxIcon.Hand );
         return( false );
@@ -275,7 +279,7 @@ namespace CustomReportGenerator
 
     private bool DoTheExport( string pathName )
     {
-      Stream                                fileH;
+      Stream                                fileH = null;
       System.Xml.Serialization.XmlSerializer      writeSerializer;
 
       try
@@ -293,6 +297,8 @@ namespace CustomReportGenerator
       }
       catch (Exception e)
       {
+        if ( fileH != null )
+          fileH.Close();
         MessageBox.Show( "Error exporting report:\n" + e.Message, "Error",
             MessageBoxButtons.OK, MessageBoxIcon.Hand );
         return( false );
@@ -315,10 +321,10 @@ namespace CustomReportGenerator
       CustomReport                         theReport;
       string                               originalName;
       int                                  attemptCount;
+      Stream                               fileH = null;
 
       try
       {
-        Stream                                fileH;
         System.Xml.Serialization.XmlSerializer      readSerializer;
 
         readSerializer = new System.Xml.Serialization.XmlSerializer(typeof(CustomReport));
@@ -329,6 +335,8 @@ namespace CustomReportGenerator
       }
       catch ( Exception e )
       {
+        if ( fileH != null )
+          fileH.Close();
         MessageBox.Show( "Import failed: " + e.ToString(), "Import failed",
             MessageBoxButtons.OK, MessageBoxIcon.Hand );
         return( null );

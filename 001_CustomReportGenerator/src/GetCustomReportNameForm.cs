@@ -48,6 +48,9 @@ namespace CustomReportGenerator
 
     private void buttonCreate_Click(object sender, System.EventArgs e)
     {
+      // The Ctrl+S hot key calls this too, so a disabled Create (no name yet) does nothing.
+      if ( this.buttonCreate.Enabled == false )
+        return;
       // The lookup ignores case, so "Soup" clashes with "SOUP". On a clash the dialog stays open
       // so the name can be edited.
       if (OurReports.FindReport(textBoxReportName.Text.Trim() ) == null )

@@ -946,7 +946,7 @@ namespace FileMaintenance
 				string myExt = System.IO.Path.GetExtension(filePath).ToUpper();
 				Recipe newRecipe = null;
 				// Each file is handled on its own. Other extensions are ignored, and a null loader
-				// result skips that file without stopping the rest.
+				// result is reported and skips that file without stopping the rest.
 				if (myExt == ".REC")
 					{
 					// get the ingredients (exception if error)
@@ -988,6 +988,10 @@ namespace FileMaintenance
 						{
 						File2Updated = true;
 						}
+					}
+				else if (myExt == ".REC" || myExt == ".MIX")
+					{
+					importResults += "Unable to import recipe file " + System.IO.Path.GetFileName(filePath) + "\n";
 					}
 				}
 			if (importResults != "")
