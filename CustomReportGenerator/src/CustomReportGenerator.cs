@@ -116,8 +116,7 @@ namespace CustomReportGenerator
         fileH = File.Open(pathName, FileMode.Open);
         // fileOpened tells the catch block whether there is an open stream to close.
         fileOpened = true;
-        CustomReports                               reports;
-        reports = (CustomReports)readSerializer.Deserialize( fileH );
+        readSerializer.Deserialize( fileH );
         fileH.Close();
         fileOpened = false;
         fileH.Dispose();

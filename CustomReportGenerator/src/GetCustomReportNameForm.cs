@@ -77,7 +77,7 @@ namespace CustomReportGenerator
       HotKeyFunctionEntry[] hotKeys = new HotKeyFunctionEntry[] {
         new HotKeyFunctionEntry( HotKeyDefinitions.KeyFunctions.ControlS, new HotKeyFunctionEntry.HotKeyEventHandler(this.buttonCreate_Click)),
         new HotKeyFunctionEntry( HotKeyDefinitions.KeyFunctions.Escape, new HotKeyFunctionEntry.HotKeyEventHandler(this.buttonCancel_Click)) };
-      new HotKeyMonitor((Form)this, DefaultOptions.CurrentOptions, HotKeyDefinitions.WindowTypes.ControlSpace, hotKeys);
+      new HotKeyMonitor(this, DefaultOptions.CurrentOptions, HotKeyDefinitions.WindowTypes.ControlSpace, hotKeys);
     }
 
     #region Windows Form Designer generated code

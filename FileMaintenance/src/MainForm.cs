@@ -154,10 +154,10 @@ namespace FileMaintenance
 
 			// The cast drops the fraction. A width of 1000 gives 880, and 999 gives 879 (from
 			// 879.12).
-			int mySplit = (int)((decimal)(this.splitContainerFile1.Width) * mySplitPercent);
+			int mySplit = (int)(this.splitContainerFile1.Width * mySplitPercent);
 			this.splitContainerFile1.SplitterDistance = mySplit;
 
-			mySplit = (int)((decimal)(this.splitContainerFile2.Width) * mySplitPercent);
+			mySplit = (int)(this.splitContainerFile2.Width * mySplitPercent);
 			this.splitContainerFile2.SplitterDistance = mySplit;
 			}
 
